@@ -350,13 +350,13 @@ namespace LightImageViewer
             DeletePattern dp = new DeletePattern(fi.Name);
             DialogResult result = dp.ShowDialog();
             if (result != DialogResult.OK) return;
-            // Releases the file lock so the current file can be deleted if it matches.
-            bitmap.Dispose();
-            GC.Collect();
             string pattern = dp.pattern;
             // Every name starts with the empty string, so without this check an empty pattern
             // would match the whole folder.
             if (pattern == "") return;
+            // Releases the file lock so the current file can be deleted if it matches.
+            bitmap.Dispose();
+            GC.Collect();
             string[] files = Directory.GetFiles(fi.DirectoryName);
             // fileNext ends as the entry after the last deleted run; it starts as the first listed
             // file.
@@ -379,6 +379,9 @@ namespace LightImageViewer
                     isNext = true;
                 }
             }
+            // A deleted run that ends the listing wraps round to the first file left.
+            if (isNext == true)
+                fileNext = Array.Find(files, File.Exists);
             FileOpen(fileNext, false);
         }
 
