@@ -44,14 +44,13 @@ namespace LightImageViewer.Tests
             return path;
         }
 
-        Form1 Start(Form1 started)
+        void Start(Form1 started)
         {
             if (form != null)
                 form.Dispose();
             form = started;
             form.Show();
             Application.DoEvents();
-            return form;
         }
 
         T Find<T>(string name) where T : Control
