@@ -416,7 +416,16 @@ namespace LightImageViewer
 
         private void setWallpaperbutton_Click(object sender, EventArgs e)
         {
-            bitmap.Save(@"c:\wallpaper.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+            if (bitmap == null) return;
+            try
+            {
+                bitmap.Save(@"c:\wallpaper.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
+            }
             // UPDATEINIFILE saves the setting to the user profile and SENDWININICHANGE broadcasts
             // it; the flags are distinct bits, so + equals |.
             SystemParametersInfo(SPI_SETDESKWALLPAPER, 0, @"c:\wallpaper.bmp", SPIF_UPDATEINIFILE + SPIF_SENDWININICHANGE);        

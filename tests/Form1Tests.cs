@@ -17,6 +17,7 @@ namespace LightImageViewer.Tests
         const string Title = "Light Image Viewer - ";
         readonly string dir = Path.Combine(Path.GetTempPath(), "liv-" + Guid.NewGuid().ToString("N"));
         readonly string folder;
+        readonly string working = Environment.CurrentDirectory;
         Form1 form;
 
         public Form1Tests()
@@ -29,6 +30,7 @@ namespace LightImageViewer.Tests
         {
             if (form != null)
                 form.Dispose();
+            Environment.CurrentDirectory = working;
             Directory.Delete(dir, true);
         }
 
@@ -291,25 +293,30 @@ namespace LightImageViewer.Tests
         [Fact]
         public void SetWallpaperSavesTheBitmapAndRecordsItAsTheWallpaper()
         {
-            string working = Environment.CurrentDirectory;
             Environment.CurrentDirectory = dir;
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
-            try
+            string saved = Path.Combine(dir, @"c:\wallpaper.bmp");
+            string record = Path.Combine(dir, "wallpaper");
+            // With no picture, and with a file that can't be written (a folder in its place),
+            // no wallpaper is set; the failure to write is shown.
+            Start(new Form1());
+            Click("setWallpaperbutton");
+            Start(new Form1(Picture("shown.png", 70, 50)));
+            Directory.CreateDirectory(saved);
+            Form failure = null;
+            WhenDialogShows(dialog => { failure = dialog; dialog.Close(); });
+            Click("setWallpaperbutton");
+            Assert.NotNull(failure);
+            Assert.NotSame(form, failure);
+            Assert.False(File.Exists(record));
+            Directory.Delete(saved);
+            Click("setWallpaperbutton");
+            using (Bitmap b = new Bitmap(saved))
             {
-                Start(new Form1(Picture("shown.png", 70, 50)));
-                Click("setWallpaperbutton");
-                string saved = Path.Combine(dir, @"c:\wallpaper.bmp");
-                using (Bitmap b = new Bitmap(saved))
-                {
-                    Assert.Equal(ImageFormat.Bmp, b.RawFormat);
-                    Assert.Equal(new Size(70, 50), b.Size);
-                }
-                Assert.Equal(saved, File.ReadAllText(Path.Combine(dir, "wallpaper")).Trim());
+                Assert.Equal(ImageFormat.Bmp, b.RawFormat);
+                Assert.Equal(new Size(70, 50), b.Size);
             }
-            finally
-            {
-                Environment.CurrentDirectory = working;
-            }
+            Assert.Equal(saved, File.ReadAllText(record).Trim());
         }
     }
 }
