@@ -355,7 +355,9 @@ namespace LightImageViewer
             // would match the whole folder.
             if (pattern == "") return;
             // Releases the file lock so the current file can be deleted if it matches.
-            bitmap.Dispose();
+            if (bitmap != null)
+                bitmap.Dispose();
+            bitmap = null;
             GC.Collect();
             string[] files = Directory.GetFiles(fi.DirectoryName);
             // fileNext ends as the entry after the last deleted run; it starts as the first listed

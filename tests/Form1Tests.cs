@@ -276,6 +276,25 @@ namespace LightImageViewer.Tests
         }
 
         [Fact]
+        public void DeletePatternWithNoPictureShownOrNoneToFollowKeepsWorking()
+        {
+            string notes = Path.Combine(folder, "notes.txt");
+            File.WriteAllText(notes, "not a picture");
+            Picture("a.png", 30, 20);
+            // Started on a file that is not a picture, so none is loaded.
+            Start(new Form1(notes));
+            AnswerDeletePattern("a", "okButton", text => { });
+            Click("deletePatternButton");
+            // The file after the deleted picture is not one; a resize must still work.
+            Start(new Form1(Picture("b.png", 30, 20)));
+            AnswerDeletePattern("b", "okButton", text => { });
+            Click("deletePatternButton");
+            Assert.Equal(new[] { notes }, Directory.GetFiles(folder));
+            Assert.Equal(Title + "notes.txt", form.Text);
+            form.ClientSize = new Size(300, 300);
+        }
+
+        [Fact]
         public void DeleteMovesTheShownFileToTheTrashAndShowsTheNext()
         {
             Picture("a.png", 30, 20);
