@@ -302,9 +302,16 @@ namespace LightImageViewer
             // shell from moving it.
             if (bitmap != null)
                 bitmap.Dispose();
+            bitmap = null;
             // Must run before the file is recycled, because FileOpenNext finds the current path in
             // the listing to step past it.
             FileOpenNext();
+            // The only file in its folder wraps round to itself and is loaded again.
+            if (fileNameCurrent == s && bitmap != null)
+            {
+                bitmap.Dispose();
+                bitmap = null;
+            }
             GC.Collect();
             SendFileToRecycleBin(s);
         }

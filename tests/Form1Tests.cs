@@ -299,14 +299,18 @@ namespace LightImageViewer.Tests
         {
             Picture("a.png", 30, 20);
             Picture("b.png", 20, 30);
-            Picture("c.png", 30, 30);
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "not a picture");
             string[] files = Directory.GetFiles(folder);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir);
-            Start(new Form1(files[0]));
+            // The picture deleted is the one listed before the non-picture, so no picture is
+            // loaded after it; a resize must still work.
+            int shown = (Array.FindIndex(files, f => f.EndsWith(".txt")) + files.Length - 1) % files.Length;
+            Start(new Form1(files[shown]));
             Click("deleteButton");
-            Assert.False(File.Exists(files[0]));
-            Assert.True(File.Exists(Path.Combine(dir, "Trash", "files", Path.GetFileName(files[0]))));
-            Assert.Equal(Title + Path.GetFileName(files[1]), form.Text);
+            Assert.False(File.Exists(files[shown]));
+            Assert.True(File.Exists(Path.Combine(dir, "Trash", "files", Path.GetFileName(files[shown]))));
+            Assert.Equal(Title + "notes.txt", form.Text);
+            form.ClientSize = new Size(300, 300);
         }
 
         [Fact]
