@@ -69,6 +69,9 @@ namespace LightImageViewer
                 // becomes the position for next and previous.
                 fileNameCurrent = filePath;
                 FileInfo fi = new FileInfo(filePath);
+                // A relative path, as from the command line, is made full, as the folder listing
+                // that next and previous search holds it.
+                fileNameCurrent = fi.FullName;
                 Text = "Light Image Viewer - " + fi.Name;
                 bitmap = new Bitmap(filePath);
                 if (expandWindow)

@@ -151,7 +151,9 @@ namespace LightImageViewer.Tests
             Picture("b.png", 20, 30);
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "not a picture");
             string[] files = Directory.GetFiles(folder);
-            Start(new Form1(files[0]));
+            // Started as from a command line in the picture's folder, with a relative path.
+            Environment.CurrentDirectory = folder;
+            Start(new Form1(Path.GetFileName(files[0])));
             PictureBox box = Find<PictureBox>("imagePictureBox");
             for (int i = 1; i <= files.Length; i++)
             {
