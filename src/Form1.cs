@@ -73,7 +73,11 @@ namespace LightImageViewer
                 // that next and previous search holds it.
                 fileNameCurrent = fi.FullName;
                 Text = "Light Image Viewer - " + fi.Name;
+                // The picture before is released, and its file with it, once the new one loads.
+                Bitmap previous = bitmap;
                 bitmap = new Bitmap(filePath);
+                if (previous != null)
+                    previous.Dispose();
                 if (expandWindow)
                 {
                     int left = 0;
