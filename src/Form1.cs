@@ -278,7 +278,11 @@ namespace LightImageViewer
                     Rectangle r = new Rectangle(0, top, imagePictureBox.Width, height);
                     g.DrawImage(bitmap, r, 0, 0, bitmap.Width, bitmap.Height, GraphicsUnit.Pixel);
                 }
+                g.Dispose();
+                Image shown = imagePictureBox.Image;
                 imagePictureBox.Image = b;
+                if (shown != null)
+                    shown.Dispose();
             }
         }
 
