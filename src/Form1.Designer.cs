@@ -116,7 +116,7 @@ namespace LightImageViewer
             this.stopSlideShowButton.Size = new System.Drawing.Size(67, 27);
             this.stopSlideShowButton.TabIndex = 6;
             this.stopSlideShowButton.UseVisualStyleBackColor = true;
-            this.stopSlideShowButton.Click += new System.EventHandler(this.button1_Click);
+            this.stopSlideShowButton.Click += new System.EventHandler(this.stopSlideShowButton_Click);
             // 
             // slideShowTimer
             // 

@@ -350,7 +350,7 @@ namespace LightImageViewer
             FileOpenNext();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void stopSlideShowButton_Click(object sender, EventArgs e)
         {
             slideShowTimer.Stop();
         }
