@@ -142,14 +142,14 @@ namespace LightImageViewer
         private void Form1_Resize(object sender, EventArgs e)
         {
             isShowingActualPixels = false;
-            int top, w, spaceBetween, buttonWidth, totalWidth, left;
+            int top, buttonCount, spaceBetween, buttonWidth, totalWidth, left;
             ImagePanelFitInWindow();
             top = this.ClientRectangle.Height - 32;
-            w = 8; // number of buttons
+            buttonCount = 8;
             spaceBetween = 8;
             buttonWidth = 32;
             // 8 * 32 + 7 * 8 = 312; a 643-wide client gives left (643 - 312) / 2 = 165.
-            totalWidth = w * buttonWidth + (w - 1) * spaceBetween;
+            totalWidth = buttonCount * buttonWidth + (buttonCount - 1) * spaceBetween;
             left = (ClientRectangle.Width - totalWidth) / 2;
             openFileButton.SetBounds(left, top, buttonWidth, openFileButton.Height);
             previousFileButton.SetBounds(openFileButton.Right + spaceBetween, top, buttonWidth, nextFileButton.Height);
