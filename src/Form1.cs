@@ -256,8 +256,8 @@ namespace LightImageViewer
             {
                 Bitmap b = new Bitmap(imagePictureBox.Width, imagePictureBox.Height);
                 Graphics g = Graphics.FromImage(b);
-                double bitmapProportion = (double)bitmap.Width / (double)bitmap.Height;
-                double imageProportion = (double)b.Width / (double)b.Height;
+                double bitmapProportion = (double)bitmap.Width / bitmap.Height;
+                double imageProportion = (double)b.Width / b.Height;
                 // Image narrower than the box fills the height and is centered horizontally:
                 // 800x600 in 600x300 gives width 400 at left 100.
                 if (bitmapProportion < imageProportion)
