@@ -363,8 +363,7 @@ namespace LightImageViewer
         private void deletePatternButton_Click(object sender, EventArgs e)
         {
             if (fileNameCurrent == null) return;
-            string s = fileNameCurrent;
-            FileInfo fi = new FileInfo(s);
+            FileInfo fi = new FileInfo(fileNameCurrent);
             DeletePattern dp = new DeletePattern(fi.Name);
             DialogResult result = dp.ShowDialog();
             if (result != DialogResult.OK) return;
@@ -389,8 +388,7 @@ namespace LightImageViewer
                     isNext = false;
                     fileNext = files[i];
                 }
-                string fileName = files[i];
-                fi = new FileInfo(fileName);
+                fi = new FileInfo(files[i]);
                 // Case-sensitive prefix match on the name only, not the full path.
                 if (fi.Name.StartsWith(pattern))
                 {
